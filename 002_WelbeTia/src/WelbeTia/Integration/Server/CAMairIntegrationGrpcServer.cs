@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Grpc.Core;
+using ThreeShape.CAMair.Api.Protocol.V1;
+
+namespace WelbeTia.Integration.Server
+{
+    /// <summary>
+    /// CaMairIntegrationService implementation
+    /// </summary>
+    class CAMairIntegrationGrpcServer: CAMairIntegration.CAMairIntegrationBase
+    {
+        private readonly RSJobManager _jobManager;
+
+        public CAMairIntegrationGrpcServer(RSJobManager jobManager)
+        {
+            _jobManager = jobManager;
+        }
+
+        public override Task<ConnectResponse> Connect(ConnectRequest request, ServerCallContext context)
+        {
+            return Task.FromResult(new ConnectResponse()
+            {
+                ServerProtocolVersion = 2, 
+                MachineIds = { _jobManager.MachineIds }, 
+                PicCustomName = _jobManager.MachineDisplayName
+            });
+        }
+
+        public override async Task<GetNeededDataResponse> GetNeededData(GetNeededDataRequest request, ServerCallContext context)
+        {
+            return await _jobManager.GetNeededData(request);
+        }
+
+        public override async Task StartJob(IAsyncStreamReader<StartJobRequest> requestStream, IServerStreamWriter<StartJobResponse> responseStream, ServerCallContext context)
+        {
+            // Acumulate the keys and JobData from stream. The StartJob request stream contains two separate requests for each Key-JobData pair. The first message of the pair only contains the Key,
+            // while the second one just has JobData populated.
+            var accumulatedData = new Dictionary<string, JobData>();
+            while (await requestStream.MoveNext())
+            {
+                if (!accumulatedData.TryGetValue(requestStream.Current.Key, out var jobData))
+                {
+                    accumulatedData.Add(requestStream.Current.Key, requestStream.Current.JobData);
+                }
+            }
+
+            var startJobResponses = _jobManager.StartJob(accumulatedData);
+
+            // Send job statuses back to client
+            foreach (var (requestKey, jobId) in startJobResponses)
+            {
+                await responseStream.WriteAsync(new StartJobResponse() { JobId = jobId, Key = requestKey });
+            }
+        }
+
+        public override async Task GetJobStatuses(JobStatusRequest request, IServerStreamWriter<JobStatusResponse> responseStream, ServerCallContext context)
+        {
+            await _jobManager.SendJobStatusUpdatesForJob(request.JobId, responseStream);
+        }
+    }
+}

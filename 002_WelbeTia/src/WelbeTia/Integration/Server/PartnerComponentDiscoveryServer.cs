@@ -1,0 +1,69 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Net.NetworkInformation;
+using Google.Protobuf;
+using Microsoft.Extensions.Logging;
+using ThreeShape.CAMair.Api.Protocol;
+
+namespace WelbeTia.Integration.Server;
+
+public class PartnerComponentDiscoveryServer {
+  public PartnerComponentDiscoveryServer(ILogger<GrpcServiceWorker> logger, RSComponent host) {
+    _Logger = logger;
+    _Host = host;
+  }
+
+  /// <summary>
+  /// Handles one datagram per iteration until cancelled.
+  /// </summary>
+  public async Task Start(int grpcCommunicationPort, CancellationToken cancellationToken) {
+    var udpClient = new UdpClient {
+      ExclusiveAddressUse = false,
+      EnableBroadcast = true,
+      MulticastLoopback = false
+    };
+
+    udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.IpTimeToLive, true);
+    udpClient.Client.Bind(new IPEndPoint(IPAddress.Any, 6643));
+
+    udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.IpTimeToLive, true);
+
+
+    while (!cancellationToken.IsCancellationRequested) {
+      await StartReceivingMessages(udpClient, grpcCommunicationPort, cancellationToken);
+    }
+  }
+
+  private async Task StartReceivingMessages(UdpClient udpClient, int grpcCommunicationPort, CancellationToken cancellationToken) {
+    var receivingTask = udpClient.ReceiveAsync();
+    // ReceiveAsync takes no token here, so it is raced against an endless delay tied to the token;
+    // on cancellation the method returns and the pending receive is left unawaited.
+    var result = await Task.WhenAny(receivingTask, Task.Delay(-1, cancellationToken));
+
+    if (result != receivingTask) // Cancelled
+      return;
+
+    var message = await receivingTask;
+    var remoteIpEndPoint = message.RemoteEndPoint;
+
+    try {
+      // Parsing only validates; the request is discarded, and an unparsable packet gets no reply.
+      ComponentDiscoveryRequest.Parser.ParseFrom(message.Buffer);
+      _Logger.ParsedLog($"Discovered by {remoteIpEndPoint}...", _Host);
+    }
+    catch (InvalidProtocolBufferException e) {
+      _Logger.ParsedLog("Warning: Invalid UDP packet:", _Host);
+      _Logger.ParsedLog("Warning: " + e, _Host);
+      return;
+    }
+
+    var response = new ComponentDiscoveryResponse { Port = grpcCommunicationPort, Host = Dns.GetHostName() };
+    var responseBytes = response.ToByteArray();
+
+    // Replies go back to the sender's own endpoint, not as a broadcast.
+    await udpClient.SendAsync(responseBytes, responseBytes.Length, remoteIpEndPoint);
+  }
+
+  private readonly ILogger<GrpcServiceWorker> _Logger;
+  private readonly RSComponent _Host;
+}

@@ -309,7 +309,7 @@ namespace WelbeTia.Filetypes.RShapeSTL
                             {
                                 var stlFileEntry = new ZipEntry(filenameSTLEntry);
                                 zipStream.PutNextEntry(stlFileEntry);
-                                zipStream.Write(part.STL);
+                                zipStream.Write(part.STL, 0, part.STL.Length);
                                 zipStream.CloseEntry();
 
                                 stlAdded.Add(filenameSTLEntry);

@@ -50,7 +50,7 @@ namespace WelbeTia.Integration.Server
             var startJobResponses = _jobManager.StartJob(accumulatedData);
 
             // Send job statuses back to client
-            foreach (var (requestKey, jobId) in startJobResponses)
+            foreach (var (requestKey, jobId) in startJobResponses.Select(p => (p.Key, p.Value)))
             {
                 await responseStream.WriteAsync(new StartJobResponse() { JobId = jobId, Key = requestKey });
             }

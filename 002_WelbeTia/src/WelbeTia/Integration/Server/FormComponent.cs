@@ -128,7 +128,6 @@ namespace WelbeTia.Integration.Server
             var dialog = new FolderBrowserDialog
             {
                 Description = "Select input folder of Slicing Application",
-                UseDescriptionForTitle = true,
                 ShowNewFolderButton = true,
                 SelectedPath = textBox_SlicingInputFolder.Text
             };

@@ -32,6 +32,7 @@ namespace WelbeTia.Integration.Server
 
         private static void InitComponents()
         {
+            Settings.Init();
             Components = LoadComponents();
         }
 

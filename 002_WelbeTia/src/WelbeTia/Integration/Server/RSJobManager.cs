@@ -197,7 +197,7 @@ namespace WelbeTia.Integration.Server
             {
                 _Log($"Received {items.Count} item(s)...");
 
-                foreach (var (name, jobData) in items)
+                foreach (var (name, jobData) in items.Select(p => (p.Key, p.Value)))
                 {
                     var part = CreateRShapeSTLPart(name, jobData);
                     parts.Add(part);

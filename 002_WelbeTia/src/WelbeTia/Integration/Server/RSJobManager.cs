@@ -336,7 +336,7 @@ namespace WelbeTia.Integration.Server
                         string materialConfiguration = this._Component.Indications[job.Indication];
                         if (materialConfiguration != "")
                         {
-                            string? configurationMaterial = NetfabbInterface.GetMaterialConfigurations("")[materialConfiguration];
+                            NetfabbInterface.GetMaterialConfigurations("").TryGetValue(materialConfiguration, out string? configurationMaterial);
                             if (!string.IsNullOrEmpty(configurationMaterial))
                             {
                                 // Check material configuration

@@ -17,7 +17,7 @@ public class PartnerComponentDiscoveryServer {
   /// Handles one datagram per iteration until cancelled.
   /// </summary>
   public async Task Start(int grpcCommunicationPort, CancellationToken cancellationToken) {
-    var udpClient = new UdpClient {
+    using var udpClient = new UdpClient {
       ExclusiveAddressUse = false,
       EnableBroadcast = true,
       MulticastLoopback = false

@@ -58,6 +58,30 @@ namespace Tests
             Assert.False(File.Exists(target));
         }
 
+        [Fact]
+        public void FeatureDoc_PrintOffersTheInstalledPrintersAndShowsTheErrorBoxWhenPrintingFails()
+        {
+            using var dialog = new dlg_FeatureDoc("Slicing", FeatureRtf(true));
+            dialog.Show();
+            var print = dialog.Find<Button>("button_Print");
+            // The menu opens at the button's bottom-right corner and holds the UI thread until an
+            // item is clicked: the first item (one printer is set up by .ci/run) is clicked from
+            // outside, as a user would.
+            var item = print.PointToScreen(new System.Drawing.Point(print.Width + 20, print.Height + 8));
+            var click = new System.Threading.Thread(() =>
+            {
+                System.Threading.Thread.Sleep(1500);
+                TestEnvironment.Run("xdotool", $"mousemove {item.X} {item.Y} click 1");
+            });
+            click.Start();
+
+            var messages = Dialogs.Answer(print.PerformClick);
+            click.Join();
+
+            // Mono hands no document to a "PrintTo" verb, so printing fails and says so.
+            Assert.StartsWith("Feature document 'Slicing.pdf' could not be printed!", Assert.Single(messages));
+        }
+
         /// <summary>
         /// Clicks Save, types the target into the save dialog and presses its button.
         /// </summary>

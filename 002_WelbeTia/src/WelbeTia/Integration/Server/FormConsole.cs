@@ -78,7 +78,7 @@ namespace WelbeTia.Integration.Server
 
             // The dialog edits the component held in Tag; the reload saves, stops and reloads all
             // components and starts again those that were running.
-            using FormComponent form = new() { Tag = SelectedComponent, Text = "Edit component" };
+            using FormComponent form = new() { Tag = SelectedComponent };
             if (form.ShowDialog(this) == DialogResult.OK)
             {
                 Settings.Save();

@@ -119,9 +119,13 @@ namespace Tests
             var before = Application.OpenForms.Cast<Form>().ToList();
             var seen = new List<Form>();
             var messages = new List<string>();
+            var deadline = DateTime.Now.AddSeconds(30);
             using var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
+                // A dialog that the answer left open fails the test instead of hanging it.
+                if (DateTime.Now > deadline)
+                    seen.Where(f => !f.IsDisposed).ToList().ForEach(f => f.Close());
                 foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).Except(seen).ToList())
                 {
                     seen.Add(form);

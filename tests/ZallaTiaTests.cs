@@ -91,7 +91,7 @@ namespace Tests
             {
                 foreach (Control control in saveDialog.Controls)
                 {
-                    if (control is ComboBox && control.Text == "Slicing.pdf" || control is ComboBox && control.Text == "")
+                    if (control is ComboBox && (control.Text == "Slicing.pdf" || control.Text == ""))
                         control.Text = target;
                 }
                 foreach (Control control in saveDialog.Controls)

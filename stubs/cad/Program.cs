@@ -26,7 +26,7 @@ namespace CadClient
             string host = args[0];
             int port = int.Parse(args[1]);
             var indication = (IndicationType)Enum.Parse(typeof(IndicationType), args[2]);
-            double[] mount = args[4].Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            double[] mount = Numbers(args[4].Split(','));
 
             using (var udp = new UdpClient())
             {
@@ -91,6 +91,8 @@ namespace CadClient
             return 0;
         }
 
+        static double[] Numbers(System.Collections.Generic.IEnumerable<string> words) => words.Select(w => double.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+
         /// <summary>
         /// Every "facet normal" line starts a facet of the next three "vertex" lines.
         /// </summary>
@@ -101,13 +103,13 @@ namespace CadClient
             {
                 if (words.Length == 5 && words[0] == "facet")
                 {
-                    double[] n = words.Skip(2).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                    double[] n = Numbers(words.Skip(2));
                     int first = mesh.Vertices.Count;
                     mesh.Facets.Add(new Facet { Normal = new DirectionVector { X = n[0], Y = n[1], Z = n[2] }, V0Idx = first, V1Idx = first + 1, V2Idx = first + 2 });
                 }
                 else if (words.Length == 4 && words[0] == "vertex")
                 {
-                    double[] v = words.Skip(1).Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                    double[] v = Numbers(words.Skip(1));
                     mesh.Vertices.Add(new Point3d { X = v[0], Y = v[1], Z = v[2] });
                 }
             }

@@ -100,12 +100,13 @@ namespace Tests
 
             Dialogs.Answer(() => console.Find<Button>("button_New").PerformClick(), dialog =>
             {
-                dialog.Find<TextBox>("textBox_SlicingApplication").Text = TestEnvironment.PrintStudioExe;
+                dialog.Find<TextBox>("textBox_SlicingApplication").Text = TestEnvironment.NetfabbExe;
                 dialog.Find<TextBox>("textBox_SlicingInputFolder").Text = input;
+                dialog.Find<ComboBox>("comboBox_Printer_Name").Text = "WelbeTia P1";
                 dialog.Find<Button>("btn_Component_Save").PerformClick();
             });
             Assert.Equal(2, list.Items.Count);
-            Assert.Equal(input, ReadUserConfig()[1].PathInput);
+            Assert.Equal(new[] { input, "WT-P1" }, new[] { ReadUserConfig()[1].PathInput, ReadUserConfig()[1].PrinterType });
 
             list.Items[0].Selected = true;
             Dialogs.Answer(() => console.Find<Button>("button_Edit").PerformClick(), dialog =>

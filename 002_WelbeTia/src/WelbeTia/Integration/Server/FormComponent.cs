@@ -237,6 +237,7 @@ namespace WelbeTia.Integration.Server
             component.PathInput = slicingInputDirectory;
             // Unknown never reaches this line, because the type check above returns first.
             component.Name = (CurrentComponentType == ComponentType.Netfabb ? printerName : (CurrentComponentType == ComponentType.PrintStudio ?  "RS Print Studio":""));
+            component.PrinterType = CurrentComponentType == ComponentType.Netfabb ? textBox_Printer_Type.Text : "";
             component.Port = port;
             component.AutoStart = checkBox_AutoStart.Checked;
             component.Comment = textBox_Comments.Text;

@@ -106,7 +106,8 @@ namespace Tests
                 dialog.Find<Button>("btn_Component_Save").PerformClick();
             });
             Assert.Equal(2, list.Items.Count);
-            Assert.Equal(new[] { input, "WT-P1" }, new[] { ReadUserConfig()[1].PathInput, ReadUserConfig()[1].PrinterType });
+            var added = ReadUserConfig()[1];
+            Assert.Equal(new[] { input, "WT-P1" }, new[] { added.PathInput, added.PrinterType });
 
             list.Items[0].Selected = true;
             Dialogs.Answer(() => console.Find<Button>("button_Edit").PerformClick(), dialog =>

@@ -44,7 +44,7 @@ namespace Tests
         }
 
         [Fact]
-        public void FeatureDoc_SaveCopiesNothingOnCancelOrWithoutPdf()
+        public void FeatureDoc_SaveAndOpenDoNothingOnCancelOrWithoutPdf()
         {
             string target = Path.Combine(TestEnvironment.NewFolder("saved"), "copy.pdf");
             using var withPdf = new dlg_FeatureDoc("Slicing", FeatureRtf(true));
@@ -54,8 +54,10 @@ namespace Tests
 
             ClickSave(withPdf, target, "Cancel");
             ClickSave(withoutPdf, target, "Save");
+            withoutPdf.Find<Button>("button_Open").PerformClick();
 
             Assert.False(File.Exists(target));
+            Assert.True(withoutPdf.Visible);
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
 using System.Drawing.Printing;
 
@@ -24,16 +25,17 @@ namespace ZallaTia {
         private string m_FeatureName = "";
         private string m_FeatureRTFPath = "";
         private string m_FeaturePDFPath = "";
+        private ContextMenu m_PrintMenu;
 
         public dlg_FeatureDoc(string featureName, string featureRTFPath) {
 
             InitializeComponent();
             m_FeatureName = featureName;
             m_FeatureRTFPath = featureRTFPath;
-            // Every ".rtf" in the path is replaced, not only the extension, e.g.
-            // "C:\docs\Slicing.rtf" becomes "C:\docs\Slicing.pdf". If no such file exists, the PDF
+            // Every ".rtf" in the path, in any case, is replaced, not only the extension, e.g.
+            // "C:\docs\Slicing.RTF" becomes "C:\docs\Slicing.pdf". If no such file exists, the PDF
             // path stays empty.
-            string pdfPath = featureRTFPath.Replace(".rtf", ".pdf");
+            string pdfPath = Regex.Replace(featureRTFPath, @"\.rtf", ".pdf", RegexOptions.IgnoreCase);
             m_FeaturePDFPath = File.Exists(pdfPath) ? pdfPath : "";
         }
 
@@ -46,8 +48,10 @@ namespace ZallaTia {
 
         private void button_Open_Click(object sender, EventArgs e) {
 
-            // Opens the PDF in whichever application the shell associates with it.
-            System.Diagnostics.Process.Start(m_FeaturePDFPath);
+            // Opens the PDF in whichever application the shell associates with it. Without a PDF
+            // nothing is opened.
+            if (!string.IsNullOrEmpty(m_FeaturePDFPath))
+                System.Diagnostics.Process.Start(m_FeaturePDFPath);
         }
 
         private void button_Save_Click(object sender, EventArgs e) {
@@ -63,9 +67,11 @@ namespace ZallaTia {
 
         private void button_Print_Click(object sender, EventArgs e) {
 
-            // Adds one menu item per installed printer. With no printers the menu is empty.
+            // Adds one menu item per installed printer. With no printers the menu is empty. The
+            // menu of the previous click is released first.
             PrinterSettings.StringCollection printers = PrinterSettings.InstalledPrinters;
-            var menu1 = new ContextMenu();
+            m_PrintMenu?.Dispose();
+            var menu1 = m_PrintMenu = new ContextMenu();
             foreach (var p in printers) {
                 var item = new MenuItem(p.ToString());
                 item.Click += new EventHandler(MenuItem_Click);
@@ -108,6 +114,8 @@ namespace ZallaTia {
 
             if (disposing && (components != null))
                 components.Dispose();
+            if (disposing)
+                m_PrintMenu?.Dispose();
             base.Dispose(disposing);
         }
 

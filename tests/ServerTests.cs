@@ -79,8 +79,12 @@ namespace Tests
         {
             var channel = Connect(component);
             using var call = new CAMairIntegration.CAMairIntegrationClient(channel).StartJob();
+            // Each item comes as the CAD side sends it: a message with its key, then one with its data.
             for (int i = 0; i < keys.Length; i++)
-                call.RequestStream.WriteAsync(new StartJobRequest { Key = keys[i], JobData = Crown(materialId, i * 10) }).Wait();
+            {
+                call.RequestStream.WriteAsync(new StartJobRequest { Key = keys[i] }).Wait();
+                call.RequestStream.WriteAsync(new StartJobRequest { JobData = Crown(materialId, i * 10) }).Wait();
+            }
             call.RequestStream.CompleteAsync().Wait();
             var jobIds = new Dictionary<string, string>();
             while (call.ResponseStream.MoveNext().Result)
@@ -142,9 +146,9 @@ namespace Tests
                 command.ExecuteNonQuery();
             }
 
-            var jobIds = StartJob(_Server.Netfabb, "CROWN-RESIN", "upper", "lower");
+            var jobIds = StartJob(_Server.Netfabb, "CROWN-RESIN", "upper", "Kröne");
 
-            Assert.Equal(new[] { "lower", "upper" }, jobIds.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "Kröne", "upper" }, jobIds.Keys.OrderBy(k => k));
             string package = Directory.GetFiles(input).Single();
             Assert.EndsWith(".rshapestl", package);
             using (var zip = new ZipFile(package) { Password = "ZIP_PASSWORD_PLACEHOLDER" })
@@ -155,7 +159,7 @@ namespace Tests
                 Assert.Equal("WelbeTia P1", Text("machine"));
                 Assert.Equal("P1 Crown Resin", Text("material"));
                 var parts = job.Where(e => e.Name.LocalName == "part").ToList();
-                Assert.Equal(new[] { "upper", "lower" }, parts.Select(p => (string)p.Attribute("name")));
+                Assert.Equal(new[] { "upper", "Kröne" }, parts.Select(p => (string)p.Attribute("name")));
                 for (int i = 0; i < parts.Count; i++)
                 {
                     string file = parts[i].Elements().Single(e => e.Name.LocalName == "file").Value;
@@ -169,6 +173,21 @@ namespace Tests
             }
             Assert.Equal(new[] { "86cd8fdb-2477-4fef-878f-480b8ea4d8c9|0", "own|1" }, Workspaces());
             Assert.Single(System.Diagnostics.Process.GetProcessesByName("netfabb"));
+
+            // Without Netfabb's configuration database (at the path the program builds) the next
+            // package still replaces this one.
+            TestEnvironment.KillStandIns();
+            string database = Environment.GetEnvironmentVariable("AppData") + "\\Netfabb\\ConfigDatabase\\netfabbConfigDatabase.db";
+            File.Move(database, database + ".away");
+            try
+            {
+                StartJob(_Server.Netfabb, "CROWN-RESIN", "crown");
+                Assert.NotEqual(package, Directory.GetFiles(input).Single());
+            }
+            finally
+            {
+                File.Move(database + ".away", database);
+            }
         }
 
         static IEnumerable<string> Workspaces()
@@ -220,6 +239,18 @@ namespace Tests
             Assert.Equal(2, Directory.GetFiles(_Server.PrintStudio.PathInput, "*.rshapestl").Length);
             Assert.Single(System.Diagnostics.Process.GetProcessesByName("RSPrintStudio"));
             Assert.Equal(JobStatus.NotImplemented, Status(_Server.PrintStudio, jobId).CurrentStatus);
+
+            // A package that cannot be written to the worklist fails the job.
+            string input = _Server.PrintStudio.PathInput;
+            _Server.PrintStudio.PathInput = Path.Combine(input, "removed");
+            try
+            {
+                Assert.Equal(JobStatus.JobFailed, Status(_Server.PrintStudio, StartJob(_Server.PrintStudio, "", "model").Single().Value).CurrentStatus);
+            }
+            finally
+            {
+                _Server.PrintStudio.PathInput = input;
+            }
         }
 
         [Fact]

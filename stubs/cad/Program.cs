@@ -1,6 +1,7 @@
 // Stand-in for the CAD system, the CAMair client of the integration server: it discovers a
 // component over UDP, runs the version check, Connect and GetNeededData, sends ASCII STL files as
-// one print job and asks for the status of every job id it gets back.
+// one print job (a key message, then a data message, for each file) and asks for the status of
+// every job id it gets back.
 using System;
 using System.Globalization;
 using System.IO;
@@ -55,11 +56,12 @@ namespace CadClient
             var jobIds = new System.Collections.Generic.List<string>();
             using (var call = client.StartJob())
             {
+                // Each item is sent as a pair of messages: first its key alone, then its data alone.
                 foreach (string file in args.Skip(5))
                 {
+                    await call.RequestStream.WriteAsync(new StartJobRequest { Key = Path.GetFileNameWithoutExtension(file) });
                     await call.RequestStream.WriteAsync(new StartJobRequest
                     {
-                        Key = Path.GetFileNameWithoutExtension(file),
                         JobData = new JobData
                         {
                             JobDescription = new JobDescription { IndicationType = indication },

@@ -80,7 +80,7 @@ namespace WelbeTia.Interfaces
         #endregion
 
         /// <summary>
-        /// Establsih connection to SQLite database of Netfabb
+        /// Establsih connection to SQLite database of Netfabb, or null when the database file does not exist
         /// </summary>
         private static SqliteConnection ConnectToConfigDB()
         {
@@ -101,6 +101,8 @@ namespace WelbeTia.Interfaces
             var ids = new List<string>();
             using (var connection = ConnectToConfigDB())
             {
+                if (connection == null)
+                    return ids;
                 var command = connection.CreateCommand();
                 command.CommandText = "SELECT MP_ID FROM MACHINE_POOL_MACHINE";
                 command.CommandText += " WHERE MP_START_WITH > 0";
@@ -127,6 +129,8 @@ namespace WelbeTia.Interfaces
             {
                 using (var connection = ConnectToConfigDB())
                 {
+                    if (connection == null)
+                        return;
                     var command = connection.CreateCommand();
                     command.CommandText = "UPDATE MACHINE_POOL_MACHINE SET ";
                     var valueIndex = 0;
@@ -161,6 +165,8 @@ namespace WelbeTia.Interfaces
             {
                 using (var connection = ConnectToConfigDB())
                 {
+                    if (connection == null)
+                        return isValid;
                     var command = connection.CreateCommand();
                     command.CommandText = "INSERT INTO MACHINE_POOL_MACHINE";
                     command.CommandText += " (" + string.Join(",", workspaceDefinition.Keys) + ")";
@@ -186,6 +192,8 @@ namespace WelbeTia.Interfaces
             var exists = false;
             using (var connection = ConnectToConfigDB())
             {
+                if (connection == null)
+                    return exists;
                 var command = connection.CreateCommand();
                 command.CommandText = "SELECT MP_ID FROM MACHINE_POOL_MACHINE";
                 command.CommandText += " WHERE MP_ID = @id";
@@ -207,7 +215,7 @@ namespace WelbeTia.Interfaces
             _Process = System.Diagnostics.Process.Start(component.PathApplication);
             System.Threading.Thread.Sleep(_WaitAfterApplicationStart);
 
-            return _Process != null;
+            return IsApplicationRunning;
         }
 
         /// <summary>
@@ -237,9 +245,9 @@ namespace WelbeTia.Interfaces
                     var machineNodes = _WelbetiaXML.SelectSingleNode("root").SelectNodes("machinelibrary");
                     foreach (XmlNode machine in machineNodes)
                     {
-                        machines.Add(
-                            machine.SelectSingleNode("name").InnerText,
-                            machine.SelectSingleNode("identifier").InnerText);
+                        machines[
+                            machine.SelectSingleNode("name").InnerText] =
+                                machine.SelectSingleNode("identifier").InnerText;
                     }
                 }
             }

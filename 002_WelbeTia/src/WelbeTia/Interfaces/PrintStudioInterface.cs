@@ -59,7 +59,7 @@ namespace WelbeTia.Interfaces
                 System.Threading.Thread.Sleep(100); //lets wait a few ms and recheck
             }
 
-            return _Process != null;
+            return IsApplicationRunning;
         }
 
         /// <summary>

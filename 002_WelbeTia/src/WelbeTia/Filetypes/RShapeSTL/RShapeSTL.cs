@@ -295,7 +295,7 @@ namespace WelbeTia.Filetypes.RShapeSTL
                         var filenameXmlEntry = new ZipEntry("rshapejob.xml");
                         zipStream.PutNextEntry(filenameXmlEntry);
 
-                        using (var xmlFileStream = new MemoryStream(System.Text.Encoding.ASCII.GetBytes("<?xml version=\"1.0\"?>\r\n" + xmlRShapeJob.OuterXml)))
+                        using (var xmlFileStream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?>\r\n" + xmlRShapeJob.OuterXml)))
                         {
                             xmlFileStream.CopyTo(zipStream);
                         }
@@ -323,6 +323,10 @@ namespace WelbeTia.Filetypes.RShapeSTL
             }
             catch (Exception)
             {
+                // No partial archive is left behind, and the caller gets the exception's detail.
+                if (File.Exists(filepath))
+                    File.Delete(filepath);
+                throw;
             }
             return isValid;
         }

@@ -37,13 +37,15 @@ namespace WelbeTia.Integration.Server
         public override async Task StartJob(IAsyncStreamReader<StartJobRequest> requestStream, IServerStreamWriter<StartJobResponse> responseStream, ServerCallContext context)
         {
             // Acumulate the keys and JobData from stream. The StartJob request stream contains two separate requests for each Key-JobData pair. The first message of the pair only contains the Key,
-            // while the second one just has JobData populated.
+            // while the second one just has JobData populated, so JobData belongs to the last key received.
             var accumulatedData = new Dictionary<string, JobData>();
+            var key = "";
             while (await requestStream.MoveNext())
             {
-                if (!accumulatedData.TryGetValue(requestStream.Current.Key, out var jobData))
+                key = requestStream.Current.Key != "" ? requestStream.Current.Key : key;
+                if (!accumulatedData.TryGetValue(key, out var jobData) || jobData == null)
                 {
-                    accumulatedData.Add(requestStream.Current.Key, requestStream.Current.JobData);
+                    accumulatedData[key] = requestStream.Current.JobData;
                 }
             }
 

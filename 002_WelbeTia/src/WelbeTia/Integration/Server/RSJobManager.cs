@@ -188,8 +188,8 @@ namespace WelbeTia.Integration.Server
             var createdParts = new Dictionary<string, string>();
             List<RShapePart> parts = new List<RShapePart>();
 
-            // The status stays NotImplemented unless material validation fails; a successful
-            // forward does not change it.
+            // The status stays NotImplemented unless material validation or the forward fails; a
+            // successful forward does not change it.
             var jobstatus = JobStatus.NotImplemented;
             var resultInfo = "";
 
@@ -229,8 +229,9 @@ namespace WelbeTia.Integration.Server
                         {
                             _Log($"...created and validated (Id: {rshapeSTL.Name})");
 
-                            // Forward to slicer
-                            ForwardToSlicer(rshapeSTL);
+                            // Forward to slicer; a package that does not reach it fails the job
+                            if (!ForwardToSlicer(rshapeSTL))
+                                jobstatus = JobStatus.JobFailed;
 
                             rshapeSTL.Dispose();
                         }
@@ -243,8 +244,9 @@ namespace WelbeTia.Integration.Server
                     // PrintStudio
                     else if (_Component.ComponentType == ComponentType.PrintStudio)
                     {
-                        // Forward to slicer
-                        ForwardToSlicer(rshapeSTL);
+                        // Forward to slicer; a package that does not reach it fails the job
+                        if (!ForwardToSlicer(rshapeSTL))
+                            jobstatus = JobStatus.JobFailed;
 
                         rshapeSTL.Dispose();
                     }
@@ -262,8 +264,8 @@ namespace WelbeTia.Integration.Server
             }
 
             // Writes the final status for every created part. With no items, createdParts is empty
-            // and no status is recorded.
-            SetJobPartStatus(createdParts.Values.ToList(), jobstatus, ErrorCategory.NotUsed, "1", resultInfo);
+            // and no status is recorded. The error id is set only for a failed job.
+            SetJobPartStatus(createdParts.Values.ToList(), jobstatus, ErrorCategory.NotUsed, jobstatus == JobStatus.JobFailed ? "1" : "", resultInfo);
             return createdParts;
         }
 

@@ -123,6 +123,26 @@ namespace Tests
         }
 
         [Fact]
+        public void MainWindow_NewSavesTheComponentIntoSettingsWithoutAComponentList()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(TestEnvironment.UserConfig));
+            File.WriteAllText(TestEnvironment.UserConfig, @"{""Components"":null}");
+            using var console = new FormConsole();
+            RSComponentController.Init(new string[0], console);
+            console.Show();
+            string input = TestEnvironment.NewFolder("new-in");
+
+            Dialogs.Answer(() => console.Find<Button>("button_New").PerformClick(), dialog =>
+            {
+                dialog.Find<TextBox>("textBox_SlicingApplication").Text = TestEnvironment.PrintStudioExe;
+                dialog.Find<TextBox>("textBox_SlicingInputFolder").Text = input;
+                dialog.Find<Button>("btn_Component_Save").PerformClick();
+            });
+
+            Assert.Equal(input, ReadUserConfig().Single().PathInput);
+        }
+
+        [Fact]
         public void ComponentDialog_OffersThePrintersTheirMaterialsAndTheNextFreePort()
         {
             int port = TestEnvironment.FreePort();
@@ -174,6 +194,11 @@ namespace Tests
             messages.AddRange(Dialogs.Answer(save.PerformClick));
             printer.Text = "WelbeTia P1";
             messages.AddRange(Dialogs.Answer(save.PerformClick));
+            printer.Text = "WelbeTia P2";
+            var indications = dialog.Find<DataGridView>("dataGridView_Indications");
+            indications.Rows.Add("Crown", null);
+            indications.Rows.Add("Crown", null);
+            messages.AddRange(Dialogs.Answer(save.PerformClick));
 
             Assert.Equal(new[]
             {
@@ -183,6 +208,7 @@ namespace Tests
                 $"A component with port number '{port}' already exists!\r\n\r\nPlease select another port.",
                 "Please select a printer configuration!",
                 "A component for printer configuration 'WelbeTia P1' already exists!\r\n\r\nPlease select another printer configuration.",
+                "The indication 'Crown' is listed more than once!\r\n\r\nPlease keep one row for each indication.",
             }, messages);
             Assert.Equal(DialogResult.None, dialog.DialogResult);
             application.Text = TestEnvironment.Root + "/slicer.exe";

@@ -61,7 +61,8 @@ namespace WelbeTia.Integration.Server
             // not reused. With components on 30500 and 30502, the search starts at 30503. With no
             // components, the constructor's start port is used.
             int startingPort = RSComponentController.Components.Count > 0 ? RSComponentController.Components.Max(h => h.Port) + 1 : _StartPort;
-            numeric_Port.Value = GetAvailablePort(startingPort);
+            // Without a free port the field keeps its lowest value.
+            numeric_Port.Value = Math.Max(GetAvailablePort(startingPort), numeric_Port.Minimum);
         }
 
         private void formComponent_Shown(object sender, EventArgs e)
@@ -109,7 +110,7 @@ namespace WelbeTia.Integration.Server
 
             // Opens in the folder of the current executable, or at the dialog's default when no
             // path is set.
-            OpenFileDialog dialog = new OpenFileDialog
+            using OpenFileDialog dialog = new OpenFileDialog
             {
                 Title = "Select program file of Slicing Application",
                 Filter = "Program file (*.exe)|*.exe",
@@ -125,7 +126,7 @@ namespace WelbeTia.Integration.Server
 
         private void button_SlicingInputFolder_Click(object sender, EventArgs e)
         {
-            var dialog = new FolderBrowserDialog
+            using var dialog = new FolderBrowserDialog
             {
                 Description = "Select input folder of Slicing Application",
                 ShowNewFolderButton = true,
@@ -226,6 +227,18 @@ namespace WelbeTia.Integration.Server
                     // configuration passes.
                     MessageBox.Show($"A component for printer configuration '{printerName}' already exists!" + "\r\n" + "\r\n" + "Please select another printer configuration.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     comboBox_Printer_Name.Focus();
+                    return;
+                }
+
+                // An indication takes one material, so it may stand in one row only.
+                string repeatedIndication = dataGridView_Indications.Rows.Cast<DataGridViewRow>()
+                    .Where(row => row.Cells["colIndication"].Value != null)
+                    .GroupBy(row => row.Cells["colIndication"].Value.ToString())
+                    .FirstOrDefault(rows => rows.Count() > 1)?.Key;
+                if (repeatedIndication != null)
+                {
+                    MessageBox.Show($"The indication '{repeatedIndication}' is listed more than once!" + "\r\n" + "\r\n" + "Please keep one row for each indication.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    dataGridView_Indications.Focus();
                     return;
                 }
             }
@@ -334,8 +347,9 @@ namespace WelbeTia.Integration.Server
 
             // Returns the first port from startingPort upward that no active TCP connection, TCP
             // listener or UDP listener uses. For example, if 30500 is held by a UDP listener and
-            // 30501 is free, 30501 is returned. FirstOrDefault gives 0 when nothing matches.
-            return Enumerable.Range(startingPort, ushort.MaxValue)
+            // 30501 is free, 30501 is returned. Ports end at 65535, and FirstOrDefault gives 0 when
+            // nothing matches.
+            return Enumerable.Range(startingPort, ushort.MaxValue - startingPort + 1)
                             .Where(i => !tcpConnectionPorts.Contains(i))
                             .Where(i => !tcpListenerPorts.Contains(i))
                             .Where(i => !udpListenerPorts.Contains(i))

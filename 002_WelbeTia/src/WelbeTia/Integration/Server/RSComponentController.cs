@@ -43,8 +43,9 @@ namespace WelbeTia.Integration.Server
         public static List<RSComponent> LoadComponents()
         {
             List<RSComponent>? components = Settings.Properties.Components;
-            // A missing list becomes a new empty list that is not stored back into Settings.
-            components ??= new List<RSComponent>();
+            // A missing list becomes a new empty list, stored back into Settings so that new
+            // components are added and saved there.
+            components ??= Settings.Properties.Components = new List<RSComponent>();
             foreach (RSComponent component in components)
             {
                 component.PathApplication = string.IsNullOrEmpty(component.PathApplication) ? Settings.Properties.NetfabbExecutable : component.PathApplication;

@@ -37,8 +37,11 @@ public class PartnerComponentDiscoveryServer {
   private async Task StartReceivingMessages(UdpClient udpClient, int grpcCommunicationPort, CancellationToken cancellationToken) {
     var receivingTask = udpClient.ReceiveAsync();
     // ReceiveAsync takes no token here, so it is raced against an endless delay tied to the token;
-    // on cancellation the method returns and the pending receive is left unawaited.
-    var result = await Task.WhenAny(receivingTask, Task.Delay(-1, cancellationToken));
+    // on cancellation the method returns and the pending receive is left unawaited. The delay is
+    // cancelled once the race is over, so that it does not stay registered on the token.
+    using var receiveEnded = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+    var result = await Task.WhenAny(receivingTask, Task.Delay(-1, receiveEnded.Token));
+    receiveEnded.Cancel();
 
     if (result != receivingTask) // Cancelled
       return;

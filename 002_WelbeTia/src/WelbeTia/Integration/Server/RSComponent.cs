@@ -122,20 +122,22 @@ namespace WelbeTia.Integration.Server
                 // type set. It becomes MachineModelId in RSJobManager.MachineIds.
                 this.PrinterType = (this.PrinterType == "" && this.ComponentType == ComponentType.PrintStudio) ? "PrintStudio" : this.PrinterType;
 
-                // Run blocks until the host stops, so each component builds and runs its own host
-                // on a dedicated thread.
+                // Run blocks until the host stops, so each component runs its own host on a
+                // dedicated thread. The host is built here, so that a Stop right after this Start
+                // stops this host and not the one of an earlier run.
+                var serviceHost = this.ServiceHost = CreateWindowsService().Build();
                 this.ThreadService = new System.Threading.Thread(() =>
                 {
-                    this.ServiceHost = CreateWindowsService().Build();
-                    this.ServiceHost.Run();
+                    serviceHost.Run();
                 });
                 this.ThreadService.Start();
             }
         }
 
         /// <summary>
-        /// Acts only while the host thread is running. Exceptions from stopping or disposing are
-        /// discarded so that Dispose can go on to reset the fields.
+        /// Acts only while the host thread is running, and waits until the host has stopped before
+        /// it is disposed. Exceptions from stopping or disposing are discarded so that Dispose can go
+        /// on to reset the fields.
         /// </summary>
         public void Stop()
         {
@@ -145,7 +147,7 @@ namespace WelbeTia.Integration.Server
                 {                    
                     if (this.ServiceHost != null)
                     {
-                        this.ServiceHost.StopAsync();
+                        this.ServiceHost.StopAsync().Wait();
                         this.ServiceHost.Dispose();
                     }                    
                 }

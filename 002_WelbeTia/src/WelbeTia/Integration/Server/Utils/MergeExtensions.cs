@@ -9,7 +9,8 @@ namespace WelbeTia.Integration.Server.Utils
 		/// <summary>
 		/// Merges source into destination field by field: repeated fields append, maps merge per
 		/// key, and messages merge recursively. Scalars and strings overwrite, even with zero or
-		/// empty values. A null source changes nothing.
+		/// empty values, except oneof members that the source does not set. A null source changes
+		/// nothing.
 		/// </summary>
 		public static void MergeMessages(this IMessage destination, IMessage source)
 		{
@@ -22,6 +23,12 @@ namespace WelbeTia.Integration.Server.Utils
 			// both must be the same message type.
 			foreach (FieldDescriptor f in source.Descriptor.Fields.InFieldNumberOrder())
 			{
+				// Of a oneof group only the member set in the source is merged.
+				if (f.RealContainingOneof != null && f.RealContainingOneof.Accessor.GetCaseFieldDescriptor(source) != f)
+				{
+					continue;
+				}
+
 				if (f.IsMap)
 				{
 					destination.MergeMapFields(source, f); continue;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Web.Script.Serialization;
 using System.Drawing.Printing;
 
 namespace ZallaTia {

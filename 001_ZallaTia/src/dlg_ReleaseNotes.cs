@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Web.Script.Serialization;
-using System.Drawing.Printing;
 
 namespace ZallaTia {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using ThreeShape.CAMair.Api.Protocol;
 using Grpc.Core;
-using WelbeTia.Integration.Server;
 
 namespace WelbeTia.Integration.Server
 {

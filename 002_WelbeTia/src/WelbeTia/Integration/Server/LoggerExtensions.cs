@@ -1,5 +1,3 @@
-using WelbeTia.Integration.Server.Utils;
-
 using Microsoft.Extensions.Logging;
 using System.Text.RegularExpressions;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System.Net;
 using System.Net.Sockets;
-using System.Net.NetworkInformation;
 using Google.Protobuf;
 using Microsoft.Extensions.Logging;
 using ThreeShape.CAMair.Api.Protocol;

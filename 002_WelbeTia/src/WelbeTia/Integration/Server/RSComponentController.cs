@@ -1,5 +1,3 @@
-using Grpc.Core;
-
 using System;
 using System.Linq;
 using System.Collections.Generic;

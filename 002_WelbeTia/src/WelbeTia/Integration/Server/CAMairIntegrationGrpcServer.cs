@@ -23,7 +23,7 @@ namespace WelbeTia.Integration.Server
         {
             return Task.FromResult(new ConnectResponse()
             {
-                ServerProtocolVersion = 2, 
+                ServerProtocolVersion = (int)MinorVersion.Current,
                 MachineIds = { _jobManager.MachineIds }, 
                 PicCustomName = _jobManager.MachineDisplayName
             });

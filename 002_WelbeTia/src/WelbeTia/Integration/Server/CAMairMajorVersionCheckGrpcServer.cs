@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using ThreeShape.CAMair.Api.Protocol;
+using ThreeShape.CAMair.Api.Protocol.V1;
 using Grpc.Core;
 
 namespace WelbeTia.Integration.Server
@@ -10,7 +11,7 @@ namespace WelbeTia.Integration.Server
         {
             return Task.FromResult(new GetSupportedMajorVersionsResponse()
             {
-                ServerSupportedMajorVersions = { 1 }
+                ServerSupportedMajorVersions = { (int)MajorVersionV1.Value }
             });
         }
     }

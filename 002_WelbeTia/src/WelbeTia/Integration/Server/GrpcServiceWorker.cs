@@ -33,7 +33,7 @@ namespace WelbeTia.Integration.Server
         {
             var channelOptions = new List<ChannelOption>
             {
-                new ChannelOption("grpc.max_receive_message_length", 128 * 1024 * 1024) // Raise channel size 128MB due to FPS being larger than the 4MB limit
+                new ChannelOption("grpc.max_receive_message_length", ServiceConstants.MaxMessageLength) // Raise channel size 128MB due to FPS being larger than the 4MB limit
             };
 
             var server = new Grpc.Core.Server(channelOptions)

@@ -22,10 +22,10 @@ public class PartnerComponentDiscoveryServer {
       MulticastLoopback = false
     };
 
-    udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.IpTimeToLive, true);
-    udpClient.Client.Bind(new IPEndPoint(IPAddress.Any, 6643));
+    udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+    udpClient.Client.Bind(new IPEndPoint(IPAddress.Any, (int)NetworkDiscoveryPort.Value));
 
-    udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.IpTimeToLive, true);
+    udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 
 
     while (!cancellationToken.IsCancellationRequested) {

@@ -180,8 +180,8 @@ namespace WelbeTia.Integration.Server
                             return new GrpcServiceWorker(logger, this);
                         }).Configure<Microsoft.Extensions.Logging.EventLog.EventLogSettings>(logConfig =>
                      {
-                         logConfig.LogName = "WelbeTiaGRPCWorkerLog";
-                         logConfig.SourceName = "WelbeTiaGRPCWorkerSource";
+                         logConfig.LogName = ServiceConstants.ServiceLogName;
+                         logConfig.SourceName = ServiceConstants.ServiceLogSourceName;
                      });
                 }).ConfigureLogging(options =>
                 {

@@ -23,9 +23,8 @@ namespace WelbeTia.Interfaces
         private static System.Diagnostics.Process _Process;
 
         private static string _ConfigDatabasePath = Environment.ExpandEnvironmentVariables("%AppData%\\Netfabb\\ConfigDatabase\\netfabbConfigDatabase.db");
-        private static string _Executable = "";
         private static string _WelbeTiaXMLPath = Environment.ExpandEnvironmentVariables("%AppData%\\Netfabb\\welbetia.xml");
-        private static XmlDocument _WelbetiaXML = new XmlDocument();
+        private static XmlDocument _WelbeTiaXML = new XmlDocument();
 
         /// <summary>
         /// Contains all required values to create an integration workspace in Netfabb
@@ -86,9 +85,9 @@ namespace WelbeTia.Interfaces
         {
             if (File.Exists(_ConfigDatabasePath))
             {
-                var _ConfigDatabaseConnection = new SqliteConnection("Data Source=" + _ConfigDatabasePath);
-                _ConfigDatabaseConnection.Open();
-                return _ConfigDatabaseConnection;
+                var connection = new SqliteConnection("Data Source=" + _ConfigDatabasePath);
+                connection.Open();
+                return connection;
             }
             return null;
         }
@@ -238,11 +237,11 @@ namespace WelbeTia.Interfaces
 
             if (File.Exists(_WelbeTiaXMLPath))
             {
-                _WelbetiaXML.Load(_WelbeTiaXMLPath);
+                _WelbeTiaXML.Load(_WelbeTiaXMLPath);
 
-                if (_WelbetiaXML.HasChildNodes)
+                if (_WelbeTiaXML.HasChildNodes)
                 {
-                    var machineNodes = _WelbetiaXML.SelectSingleNode("root").SelectNodes("machinelibrary");
+                    var machineNodes = _WelbeTiaXML.SelectSingleNode("root").SelectNodes("machinelibrary");
                     foreach (XmlNode machine in machineNodes)
                     {
                         machines[
@@ -264,11 +263,11 @@ namespace WelbeTia.Interfaces
 
             if (File.Exists(_WelbeTiaXMLPath))
             {
-                _WelbetiaXML.Load(_WelbeTiaXMLPath);
+                _WelbeTiaXML.Load(_WelbeTiaXMLPath);
 
-                if (_WelbetiaXML.HasChildNodes)
+                if (_WelbeTiaXML.HasChildNodes)
                 {
-                    var materialConfigNodes = _WelbetiaXML.SelectSingleNode("root").SelectNodes("configuration");
+                    var materialConfigNodes = _WelbeTiaXML.SelectSingleNode("root").SelectNodes("configuration");
 
                     foreach (XmlNode materialConfig in materialConfigNodes)
                     {

@@ -53,8 +53,8 @@ namespace WelbeTia.Interfaces
         {
             _Process = System.Diagnostics.Process.Start(component.PathApplication);
 
-            var timeout = DateTime.Now;
-            while (!IsApplicationRunning && timeout.AddMilliseconds(_WaitAfterApplicationStart) >= DateTime.Now)
+            var startTime = DateTime.Now;
+            while (!IsApplicationRunning && startTime.AddMilliseconds(_WaitAfterApplicationStart) >= DateTime.Now)
             {
                 System.Threading.Thread.Sleep(100); //lets wait a few ms and recheck
             }

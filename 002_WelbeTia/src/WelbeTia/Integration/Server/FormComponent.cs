@@ -291,7 +291,7 @@ namespace WelbeTia.Integration.Server
         private void UpdatePrinters()
         {
             // The empty first item lets the printer selection be cleared.
-            _Machines = WelbeTia.Interfaces.NetfabbInterface.GetMachineConfigurations();
+            _Machines = NetfabbInterface.GetMachineConfigurations();
             comboBox_Printer_Name.Items.Clear();
             comboBox_Printer_Name.Items.Add(string.Empty);
             comboBox_Printer_Name.Items.AddRange(_Machines.Keys.ToArray());
@@ -312,7 +312,7 @@ namespace WelbeTia.Integration.Server
             if (machineIdentifier != "")
             {
                 // Material names are listed in alphabetical order.
-                _Materials = WelbeTia.Interfaces.NetfabbInterface.GetMaterialConfigurations(machineIdentifier).Keys.OrderBy(x => x).ToList();
+                _Materials = NetfabbInterface.GetMaterialConfigurations(machineIdentifier).Keys.OrderBy(x => x).ToList();
                 column.DataSource = _Materials;
             }
         }

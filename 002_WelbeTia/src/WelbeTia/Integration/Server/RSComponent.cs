@@ -189,8 +189,7 @@ namespace WelbeTia.Integration.Server
                     {
                         // LogLevel runs Trace=0, Debug=1, Information=2, up to Critical=5, so
                         // Trace and Debug never reach the event log.
-                        var nErrorLevel = (int)level;                        
-                        return (nErrorLevel >= (int)LogLevel.Information);
+                        return level >= LogLevel.Information;
                     });
                 }).UseWindowsService();
         }        

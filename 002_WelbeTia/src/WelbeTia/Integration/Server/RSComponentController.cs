@@ -40,7 +40,7 @@ namespace WelbeTia.Integration.Server
         /// </summary>
         public static List<RSComponent> LoadComponents()
         {
-            List<RSComponent>? components = Settings.Properties.Components;
+            List<RSComponent> components = Settings.Properties.Components;
             // A missing list becomes a new empty list, stored back into Settings so that new
             // components are added and saved there.
             components ??= Settings.Properties.Components = new List<RSComponent>();

@@ -208,7 +208,6 @@ namespace WelbeTia.Integration.Server
 
                 // Update joblist
                 SetJobPartStatus(createdParts.Values.ToList(), jobstatus);
-                jobstatus = JobStatus.NotImplemented;
 
                 // Create job package - either .rshapesln or .rshapestl
                 if ((this._Component.PathApplication != "") && (this._Component.PathInput != ""))
@@ -323,7 +322,7 @@ namespace WelbeTia.Integration.Server
         /// <param name="job">The print job.</param>
         /// <param name="failInformation"></param>
         /// <returns> The <see cref="bool"/>. </returns>
-        private bool AssignMaterialConfiguration(RShapeSTL? job, string materialIdentifier3Shape, out string failInformation)
+        private bool AssignMaterialConfiguration(RShapeSTL job, string materialIdentifier3Shape, out string failInformation)
         {
             failInformation = "";
             bool result = false;
@@ -338,7 +337,7 @@ namespace WelbeTia.Integration.Server
                         string materialConfiguration = this._Component.Indications[job.Indication];
                         if (materialConfiguration != "")
                         {
-                            NetfabbInterface.GetMaterialConfigurations("").TryGetValue(materialConfiguration, out string? configurationMaterial);
+                            NetfabbInterface.GetMaterialConfigurations("").TryGetValue(materialConfiguration, out string configurationMaterial);
                             if (!string.IsNullOrEmpty(configurationMaterial))
                             {
                                 // Check material configuration
@@ -376,7 +375,7 @@ namespace WelbeTia.Integration.Server
         /// This function forwards a print job to a slicing applixation (e.g. Netfabb).
         /// </summary>
         /// <param name="rshapeSTL"> The print job. </param>
-        private bool ForwardToSlicer(RShapeSTL? rshapeSTL)
+        private bool ForwardToSlicer(RShapeSTL rshapeSTL)
         {
             var result = false;
 

@@ -191,8 +191,6 @@ namespace WelbeTia.Integration.Server
             try
             {
                 var xmlDoc = XDocument.Load(xmlPath);
-                var root = xmlDoc.Root;
-                var namespac = root.GetDefaultNamespace();
 
                 var settings = xmlDoc.Descendants("WelbeTia.Integration.Server.Settings").FirstOrDefault();
 

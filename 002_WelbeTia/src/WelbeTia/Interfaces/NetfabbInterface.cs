@@ -79,7 +79,7 @@ namespace WelbeTia.Interfaces
         #endregion
 
         /// <summary>
-        /// Establsih connection to SQLite database of Netfabb, or null when the database file does not exist
+        /// Establish connection to SQLite database of Netfabb, or null when the database file does not exist
         /// </summary>
         private static SqliteConnection ConnectToConfigDB()
         {

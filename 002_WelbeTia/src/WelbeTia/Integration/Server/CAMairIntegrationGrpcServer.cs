@@ -8,7 +8,7 @@ using ThreeShape.CAMair.Api.Protocol.V1;
 namespace WelbeTia.Integration.Server
 {
     /// <summary>
-    /// CaMairIntegrationService implementation
+    /// CAMairIntegration service implementation
     /// </summary>
     class CAMairIntegrationGrpcServer: CAMairIntegration.CAMairIntegrationBase
     {
@@ -36,7 +36,7 @@ namespace WelbeTia.Integration.Server
 
         public override async Task StartJob(IAsyncStreamReader<StartJobRequest> requestStream, IServerStreamWriter<StartJobResponse> responseStream, ServerCallContext context)
         {
-            // Acumulate the keys and JobData from stream. The StartJob request stream contains two separate requests for each Key-JobData pair. The first message of the pair only contains the Key,
+            // Accumulate the keys and JobData from stream. The StartJob request stream contains two separate requests for each Key-JobData pair. The first message of the pair only contains the Key,
             // while the second one just has JobData populated, so JobData belongs to the last key received.
             var accumulatedData = new Dictionary<string, JobData>();
             var key = "";

@@ -335,7 +335,7 @@ namespace WelbeTia.Integration.Server
                                         .Where(n => n.LocalEndPoint.Port >= startingPort)
                                         .Select(n => n.LocalEndPoint.Port);
 
-            // Ignore active tcp listners
+            // Ignore active TCP listeners
             var tcpListenerPorts = properties.GetActiveTcpListeners()
                                         .Where(n => n.Port >= startingPort)
                                         .Select(n => n.Port);

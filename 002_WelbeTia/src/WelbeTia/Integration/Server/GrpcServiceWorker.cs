@@ -51,7 +51,7 @@ namespace WelbeTia.Integration.Server
             _Logger.Log(LogLevel.Information, $"Started at port {_Component.Port}...", _Component);
 
             //Listen for server close event here
-            cancellationToken.Register(() => //cancicellationToken.Register also fits to stoppingToken from the OS service
+            cancellationToken.Register(() => //cancellationToken.Register also fits to stoppingToken from the OS service
             {
                 server.ShutdownAsync();
                 _Logger.Log(LogLevel.Information, $"Stopped - port {_Component.Port} closed", _Component);

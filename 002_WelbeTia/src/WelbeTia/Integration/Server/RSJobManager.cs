@@ -127,7 +127,7 @@ namespace WelbeTia.Integration.Server
 
         /// <summary>
         /// Sets the <see cref="JobStatus"/> message for the part id and stores it in container of status messages.
-        /// Prepares <see cref="JobStatus"/> response with timestamp of current messsage set.
+        /// Prepares <see cref="JobStatus"/> response with timestamp of current message set.
         /// </summary>
         /// <param name="partId"> Part Id being updated. </param>
         /// <param name="status"> CAMair import job status for the part. </param>
@@ -155,7 +155,7 @@ namespace WelbeTia.Integration.Server
 
         /// <summary>
         /// Sets the <see cref="JobStatus"/> message for the part id's and stores it in container of status messages.
-        /// Prepares <see cref="JobStatus"/> response with timestamp of current messsage set.
+        /// Prepares <see cref="JobStatus"/> response with timestamp of current message set.
         /// </summary>
         /// <param name="partIds"> List of part id's being updated. </param>
         /// <param name="status"> CAMair import job status for the part available at all part id's passed in partIds list. </param>
@@ -372,7 +372,7 @@ namespace WelbeTia.Integration.Server
         }
 
         /// <summary>
-        /// This function forwards a print job to a slicing applixation (e.g. Netfabb).
+        /// This function forwards a print job to a slicing application (e.g. Netfabb).
         /// </summary>
         /// <param name="rshapeSTL"> The print job. </param>
         private bool ForwardToSlicer(RShapeSTL rshapeSTL)
@@ -392,18 +392,18 @@ namespace WelbeTia.Integration.Server
 
                         if (NetfabbInterface.IsApplicationRunning == false)
                         {
-                            #region Integration Workspace: Check existance and create (if not existing)
+                            #region Integration Workspace: Check existence and create (if not existing)
 
                             if (NetfabbInterface.IntegrationWorkspaceExists() == false)
                             {
                                 NetfabbInterface.CreateIntegrationWorkspace();
                             }
 
-                            #endregion Integration Workspace: Check existance and create (if not existing)
+                            #endregion Integration Workspace: Check existence and create (if not existing)
 
                             #region Start Netfabb and setup workspaces
 
-                            // Get current settings which workspace should be loaded on stratup
+                            // Get current settings which workspace should be loaded on startup
                             var workspacesStartUp = NetfabbInterface.GetStartUpWorkspaces();
 
                             // Disable startup behavior for all workspaces
